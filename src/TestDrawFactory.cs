@@ -32,6 +32,31 @@ namespace TestDrawFactory
 		private readonly int SIZE_MEDIUM;
 		private readonly int SIZE_LARGE;
 
+		public Form1()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+
+			BRUSH_WIDTH_THIN = 1;
+			BRUSH_WIDTH_MEDIUM = 3;
+			BRUSH_WIDTH_THICK = 5;
+			SIZE_SMALL = 10;
+			SIZE_MEDIUM = 20;
+			SIZE_LARGE = 40;
+
+			drawHistory = new ArrayList();
+			typeFactory = new TypeBasedDrawableFactory();
+			typeFactory.Add(typeof(Square));
+			typeFactory.Add(typeof(Circle));
+
+			currentShape = "Square";
+			color = Color.Black;
+			size = SIZE_MEDIUM;
+			brushWidth = BRUSH_WIDTH_THIN;
+		}
+
 		// draw shapes found in history
 		// Called by the runtime upon Form Invalidation
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
@@ -252,6 +277,7 @@ namespace TestDrawFactory
 			this.Name = "Form1";
 			this.Text = "Draw";
 			this.Load += new System.EventHandler(this.Form1_Load);
+			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseUp);
 
 		}
 
@@ -269,7 +295,10 @@ namespace TestDrawFactory
 		///////////////////////////////////
 		private void Form1_Load(object sender, System.EventArgs e)
 		{
-		
+			foreach(string key in typeFactory.Keys())
+			{
+				this.menuItemShape.MenuItems.Add(key, new System.EventHandler(this.shape_Click));
+			}
 		}
 
 		///////////////////////////////////////////////////////////
