@@ -15,10 +15,14 @@ public class FormTests
 			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
 		}
 
+		public MenuItem TopMenu(string text)
+		{
+			return Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
+		}
+
 		public void Choose(string menu, string item)
 		{
-			MenuItem top = Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == menu);
-			top.MenuItems.Cast<MenuItem>().Single(m => m.Text == item).PerformClick();
+			TopMenu(menu).MenuItems.Cast<MenuItem>().Single(m => m.Text == item).PerformClick();
 		}
 
 		public Bitmap Painted()
@@ -117,9 +121,8 @@ public class FormTests
 	{
 		using (TestForm form = Shown())
 		{
-			MenuItem shapes = form.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Shape");
 			Assert.Equal(new[] { "Circle", "Square" },
-				shapes.MenuItems.Cast<MenuItem>().Select(m => m.Text).OrderBy(t => t));
+				form.TopMenu("Shape").MenuItems.Cast<MenuItem>().Select(m => m.Text).OrderBy(t => t));
 
 			form.Choose("Shape", "Circle");
 			form.MouseUpAt(50, 40);
