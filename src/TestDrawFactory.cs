@@ -407,8 +407,13 @@ namespace TestDrawFactory
 			{
 				// This message is drawn straight to the window and is not kept in history, so the
 				// next repaint erases it.
-				g.DrawString("Invalid Mouse Coordinates.", new Font("Arial",10),
-						new SolidBrush(Color.Red), 10, 10, StringFormat.GenericDefault);
+				Font font = new Font("Arial",10);
+				SolidBrush brush = new SolidBrush(Color.Red);
+				g.DrawString("Invalid Mouse Coordinates.", font,
+						brush, 10, 10, StringFormat.GenericDefault);
+				font.Dispose();
+				brush.Dispose();
+				g.Dispose();
 				return;
 			}
 
@@ -428,6 +433,7 @@ namespace TestDrawFactory
 				
 			// add foundTypeName to graphics history ArrayList
 			this.drawHistory.Add(shape);
+			g.Dispose();
 		}
 	}
 
@@ -441,6 +447,7 @@ namespace TestDrawFactory
 			// Position is the top-left corner, not the centre. A click at (50, 40) with Size 20
 			// covers x 50 to 70 and y 40 to 60.
 			g.DrawRectangle(pen, Position.X, Position.Y, this.Size, this.Size);
+			pen.Dispose();
 		}
 	}
 
@@ -455,6 +462,7 @@ namespace TestDrawFactory
 			// Uses the same box as Square, with Size as the diameter. A click at (50, 40) with
 			// Size 20 gives a circle centred at (60, 50).
 			g.DrawEllipse(pen, Position.X, Position.Y, this.Size, this.Size);
+			pen.Dispose();
 		}
 	}
 
