@@ -420,7 +420,7 @@ namespace TestDrawFactory
 			// Get an instance of the appropriate shape from the factory
 			IDrawableShape shape = typeFactory.GetInstance(currentShape);
 
-			// configure foundTypeName object with mouse coordinates, size, color
+			// configure shape object with mouse coordinates, size, color
 			shape.Position = new Point(e.X, e.Y);
 			// Size, Color and BrushWidth are value types, so later menu changes leave this shape
 			// as it was set here.
@@ -431,7 +431,7 @@ namespace TestDrawFactory
 			// Plot the shape
 			shape.DrawYourself(g);
 				
-			// add foundTypeName to graphics history ArrayList
+			// add shape to graphics history ArrayList
 			this.drawHistory.Add(shape);
 			g.Dispose();
 		}
